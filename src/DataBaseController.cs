@@ -122,6 +122,7 @@ public class DataBaseController : MonoBehaviour
         {
             modelDataBase.BuySkin(skinIdToBuy);
             userCoins -= skinToBuyProperties.cost;
+            modelDataBase.UpdateStats(userCoins);
             result = true;
         }
 
