@@ -122,8 +122,7 @@ public static class Scenes
         StoreUI storeUI = Add<StoreUI>(storePanel.gameObject);
         storeUI.content = content.transform;
         storeUI.storeItemPrefab = StoreItem();
-        // Left unset, as StoreUI.CheckDataBase allows: the singleton that outlives the scenes.
-        storeUI.dataBaseRW = null;
+        storeUI.dataBaseRW = dataBase;
         Add<CarouselAnimation>(storePanel.gameObject);
 
         ui.RegresarMenu = Hidden(Button("Back", canvas, ui.Regresar).gameObject);
@@ -161,7 +160,7 @@ public static class Scenes
         Make("BlueBackground", backgrounds.transform, typeof(RectTransform), typeof(Image));
         Make("GreenBackground", backgrounds.transform, typeof(RectTransform), typeof(Image));
         GameObject coinsPanel = Make("CoinsPanel", t, typeof(RectTransform), typeof(Image));
-        controller.sellingPrice = Label("Price", coinsPanel.transform, "0");
+        controller.sellingPrice = Label("Price", coinsPanel.transform, "");
         GameObject lockSprite = Make("Lock", t, typeof(RectTransform), typeof(Image));
         Button buy = Button("BuyButton", t);
         Make("BlueButton", buy.transform, typeof(RectTransform), typeof(Image));
@@ -207,7 +206,7 @@ public static class Scenes
         Add<Camera>(camera);
         CameraController follow = Add<CameraController>(camera);
         Transform generationPoint = Make("GenerationPoint", camera.transform, new Vector3(0, 12, 10)).transform;
-        Make("PlatformDestructionPoint", camera.transform, new Vector3(0, -12, 10));
+        GameObject destructionPoint = Make("PlatformDestructionPoint", camera.transform, new Vector3(0, -12, 10));
         Transform[] spawnPoints = new[] { -2.5f, 0, 2.5f }.Select((x, i) => Make("SpawnPoint" + (i + 1), camera.transform, new Vector3(x, 7, 10)).transform).ToArray();
         GameObject killBox = Make("KillBox", camera.transform, new Vector3(0, -8, 10), typeof(BoxCollider2D));
         killBox.tag = "KillBox";
@@ -262,6 +261,7 @@ public static class Scenes
         ground.GetComponent<BoxCollider2D>().size = new Vector2(12, 1);
         ground.GetComponent<PlatformerJumpGreen>().JumpForce = jumpForce;
         ground.GetComponent<PlatformerJumpGreen>().thePlayer = player;
+        ground.GetComponent<PlatformDestroyer>().platformDestructionPoint = destructionPoint;
         script.PlataformaVerde = ground;
 
         // Six pools in the generator's cycle; names sort four yellow, four blue, then four red

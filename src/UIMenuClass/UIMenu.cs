@@ -26,8 +26,9 @@ namespace UIMenuClass
 		public void Start()
 		{
 			BotonFX();
-			BotonMusica();
+			// The music starts first: on a first run it stores the "Music" key that the icon reads.
 			_Camera.GetComponent<ManagerAudio>().Play();
+			BotonMusica();
 			// Reads coins through the assigned object, while ReloadCoins right after uses the
 			// static Instance.
 			int money = dataBaseRW.GetComponent<DataBaseController>().GetUserCoins();

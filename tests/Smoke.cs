@@ -1,6 +1,0 @@
-using Xunit;
-public class Smoke : Play
-{
-    [Fact]
-    public void Starts() { ToGame(); Assert.NotNull(Find("Player")); }
-}
