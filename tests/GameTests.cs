@@ -34,14 +34,14 @@ public class GameTests : Play
     [Fact]
     public void G1_TiltMovesAndTurnsThePlayer()
     {
-        Run("tilt 0.3", "frames 1");
-        Assert.Equal(5, Body.velocity.x, 2);
-        Assert.Equal(0.7f, PlayerObject.transform.localScale.x);
         Run("tilt -0.3", "frames 1");
         Assert.Equal(-5, Body.velocity.x, 2);
         Assert.Equal(-0.7f, PlayerObject.transform.localScale.x);
-        Run("tilt 0.05", "frames 1");
-        Assert.Equal(-0.7f, PlayerObject.transform.localScale.x);
+        Run("tilt 0.3", "frames 1");
+        Assert.Equal(5, Body.velocity.x, 2);
+        Assert.Equal(0.7f, PlayerObject.transform.localScale.x);
+        Run("tilt -0.05", "frames 1");
+        Assert.Equal(0.7f, PlayerObject.transform.localScale.x);
 
         Player player = Get<Player>("Player");
         player.MoveRight();
