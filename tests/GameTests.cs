@@ -44,6 +44,7 @@ public class GameTests : Play
         Assert.Equal(0.7f, PlayerObject.transform.localScale.x);
 
         Player player = Get<Player>("Player");
+        Run("tilt 0.3");
         player.MoveRight();
         Assert.Equal(0.7f, PlayerObject.transform.localScale.x);
         Assert.True(Body.velocity.x > 0);
