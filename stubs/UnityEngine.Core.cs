@@ -32,11 +32,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => World.Clone(original, null, false);
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = World.Clone(original, null, false, position, rotation);
-            return copy;
-        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            World.Clone(original, null, false, position, rotation);
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => World.Clone(original, parent, true);
 
@@ -109,7 +106,7 @@ namespace UnityEngine
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             Component c = Attach((Component)Activator.CreateInstance(type, true));
-            if (c is MonoBehaviour && activeInHierarchy) World.Activated(this);
+            if (c is MonoBehaviour b) World.Wake(b);
             return c;
         }
 
