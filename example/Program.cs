@@ -23,8 +23,9 @@ public static class Program
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return "";
-        GameObject a = words.Length > 1 ? Find(words[1]) : null, b = words.Length > 2 ? Find(words[2]) : null;
-        string missing = words.Skip(1).Take(words[0] == "touch" ? 2 : 1).FirstOrDefault(w => Find(w) == null);
+        GameObject[] named = words.Skip(1).Select(Find).ToArray();
+        GameObject a = named.FirstOrDefault(), b = named.Skip(1).FirstOrDefault();
+        string missing = words.Skip(1).Where((w, i) => named[i] == null).FirstOrDefault();
         switch (words[0])
         {
             case "frames" when words.Length == 2 && int.TryParse(words[1], out int count):

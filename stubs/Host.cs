@@ -42,7 +42,7 @@ namespace StandIn
         // A tap on an active object with an enabled collider.
         public static bool Tap(GameObject target)
         {
-            if (!target.activeInHierarchy || target.GetComponent<Collider2D>() is not Collider2D c || !c.enabled) return false;
+            if (World.Collider(target) == null) return false;
             Input.mousePosition = target.transform.position;
             World.Send(target, "OnMouseDown", null);
             return true;

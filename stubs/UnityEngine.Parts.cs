@@ -144,11 +144,11 @@ namespace UnityEngine
     {
         static string persistent;
 
-        // A writable folder; the host may point it elsewhere.
+        // A writable folder, made when it is first asked for or set; the host may point it elsewhere.
         public static string persistentDataPath
         {
-            get => Directory.CreateDirectory(persistent ?? Path.Combine(AppContext.BaseDirectory, "PersistentData")).FullName;
-            set => persistent = value;
+            get => persistent ??= Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "PersistentData")).FullName;
+            set => persistent = Directory.CreateDirectory(value).FullName;
         }
 
         public static string dataPath => Path.Combine(AppContext.BaseDirectory, "Assets");
