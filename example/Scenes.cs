@@ -242,7 +242,7 @@ public static class Scenes
         script.animatorOjos = eyes.GetComponent<Animator>();
         script.rend = player.GetComponent<SpriteRenderer>();
         script.boca = mouth.GetComponent<SpriteRenderer>();
-        script.moveSpeed = 5;
+        script.moveSpeed = 1000 / 60f;
         script.ColorNow = Color.green;
         script.contentSound = sounds;
 

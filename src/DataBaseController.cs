@@ -139,11 +139,12 @@ public class DataBaseController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the database is written; the cached coins, score and skin here keep their current
-    /// values.
+    /// The cached coins and score take the new values too; the skin keeps its current value.
     /// </summary>
     public void ResetAllStatusDB(int coins, int score)
     {
+        userCoins = coins;
+        userHighScore = score;
         modelDataBase.ResetStatus(coins, score);
     }
 }

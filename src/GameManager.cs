@@ -108,6 +108,8 @@ public class GameManager : MonoBehaviour
         {
             DestroyImmediate(theFruits.listMoney[i], true);
         }
+        theFruits.ListFruits.Clear();
+        theFruits.listMoney.Clear();
 
         // Each scrolling layer is re-enabled and reset to its starting state.
         _Scroll.GetComponent<ScrollBackground>().IsWork = true;

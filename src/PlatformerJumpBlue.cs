@@ -7,6 +7,7 @@ public class PlatformerJumpBlue : MonoBehaviour
 {
     public GameObject thePlayer;
     public float JumpForce = 15f;
+    bool bounced;
     public Animator theAnimation;
 
     // Start is called before the first frame update
@@ -48,13 +49,13 @@ public class PlatformerJumpBlue : MonoBehaviour
 
         }
 
-        // This holds only while the player's vertical speed is exactly JumpForce, that is, right
-        // after some platform's bounce set it. Every platform with this script plays its sound
-        // then.
-        if (thePlayer.GetComponent<Rigidbody2D>().velocity.y == JumpForce)
+        // This holds only in the frame after this platform's bounce, while the player's vertical
+        // speed is still exactly JumpForce. Only the platform that bounced plays its sound.
+        if (bounced && thePlayer.GetComponent<Rigidbody2D>().velocity.y == JumpForce)
         {
             GetComponent<ManagerAudio>().Play();
         }
+        bounced = false;
     }
 
     
@@ -79,6 +80,7 @@ public class PlatformerJumpBlue : MonoBehaviour
 
                 vel.y = JumpForce;
                 PlayerPhysics.velocity = vel;
+                bounced = true;
             }
         }
     }

@@ -7,6 +7,7 @@ public class PlatformerJumpRed : MonoBehaviour
 {
     public GameObject thePlayer;
     public float JumpForce = 15f;
+    bool bounced;
     public Animator theAnimator;
 
     // Start is called before the first frame update
@@ -46,12 +47,13 @@ public class PlatformerJumpRed : MonoBehaviour
 
         }
 
-        // Holds only while vertical speed equals JumpForce exactly, right after a bounce set it.
-        // Every red platform plays its sound then.
-        if (thePlayer.GetComponent<Rigidbody2D>().velocity.y == JumpForce)
+        // Holds only while vertical speed equals JumpForce exactly, right after this platform's
+        // bounce set it. Only that red platform plays its sound.
+        if (bounced && thePlayer.GetComponent<Rigidbody2D>().velocity.y == JumpForce)
         {
             GetComponent<ManagerAudio>().Play();
         }
+        bounced = false;
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
@@ -73,6 +75,7 @@ public class PlatformerJumpRed : MonoBehaviour
 
                 vel.y = JumpForce;
                 PlayerPhysics.velocity = vel;
+                bounced = true;
             }
         }
     }

@@ -7,6 +7,7 @@ public class PlatformerJumpYellow : MonoBehaviour
 {
     public GameObject thePlayer;
     public float JumpForce = 15f;
+    bool bounced;
     public Animator Animation;
 
     // Start is called before the first frame update
@@ -45,12 +46,13 @@ public class PlatformerJumpYellow : MonoBehaviour
 
         }
 
-        // True only while vertical speed is exactly JumpForce, right after a bounce. Each yellow
-        // platform plays its sound then.
-        if (thePlayer.GetComponent<Rigidbody2D>().velocity.y == JumpForce)
+        // True only while vertical speed is exactly JumpForce, right after this platform's bounce.
+        // Only that yellow platform plays its sound.
+        if (bounced && thePlayer.GetComponent<Rigidbody2D>().velocity.y == JumpForce)
         {
             GetComponent<ManagerAudio>().Play();
         }
+        bounced = false;
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
@@ -71,6 +73,7 @@ public class PlatformerJumpYellow : MonoBehaviour
 
                 vel.y = JumpForce;
                 PlayerPhysics.velocity = vel;
+                bounced = true;
             }
         }
     }

@@ -143,7 +143,7 @@ public class Player : MonoBehaviour
                 {
                     ColorNow.b = 1;
                 }
-                if(ColorNow.g== 0 && ColorNow.b == 1)
+                if(ColorNow.g == 0.746f && ColorNow.b == 1)
                 {
                     _ColorStatus = ColorsStatus.Blue;
                 }
@@ -241,14 +241,15 @@ public class Player : MonoBehaviour
 
 
     /// <summary>
-    /// Horizontal speed is tilt × smoothDeltaTime × 1000. For example, tilt 0.3 at 60 fps gives
-    /// about 5 units per second. The ±0.09 dead zone only decides which way the player faces.
+    /// Horizontal speed is tilt × moveSpeed at any frame rate. For example, tilt 0.3 with moveSpeed
+    /// 16.67 gives about 5 units per second. The ±0.09 dead zone only decides which way the player
+    /// faces.
     /// </summary>
     void AcelerometerMove() 
     {
         //======================================
         // movimientoPlayer = xAxis * velocidad
-        myRigidBody.velocity = new Vector2(Input.acceleration.x * Time.smoothDeltaTime * 1000, myRigidBody.velocity.y);
+        myRigidBody.velocity = new Vector2(Input.acceleration.x * moveSpeed, myRigidBody.velocity.y);
         if (Input.acceleration.x < -0.09f)
         {
 

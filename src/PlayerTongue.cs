@@ -123,8 +123,8 @@ public class PlayerTongue : MonoBehaviour
 
                 Debug.Log("Pos:" + MousePos);
 
-                Sending();
                 Status = StatusTongue.Sending;
+                Sending();
 
                 break;
             case StatusTongue.Sending:

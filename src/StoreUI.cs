@@ -44,7 +44,7 @@ public class StoreUI : MonoBehaviour {
             item.GetComponent<Toggle>().group = item.transform.parent.GetComponent<ToggleGroup>();
             // A skin with no sprite name gets this default, so Resources.Load always receives a
             // name.
-            if(temp.spriteName == string.Empty){
+            if(string.IsNullOrEmpty(temp.spriteName)){
                 temp.spriteName = "CamaleonCONBocaFluffyAnim_001";
             }
             string[] texts = {temp.skinId.ToString(), temp.name, temp.cost.ToString(), temp.spriteName};

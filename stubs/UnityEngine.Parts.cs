@@ -152,6 +152,8 @@ namespace UnityEngine
         }
 
         public static string dataPath => Path.Combine(AppContext.BaseDirectory, "Assets");
+
+        public static int targetFrameRate { get; set; } = -1;
     }
 
     // Saved in a file in persistentDataPath, so that the values outlive the program.

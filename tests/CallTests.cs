@@ -36,8 +36,9 @@ public class CallTests : Play
         Assert.Equal(new[] { 0, 0, 1 }, db.GetAllSkins().Select(s => s.block));
         Assert.NotEqual("SQLite format 3", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(folder, "jungleColor.db")), 0, 15));
         db.ResetAllStatusDB(5, 7);
-        Assert.Equal((20, 42), (db.GetUserCoins(), db.GetUserHighScore()));
-        Assert.Equal((5, 7, 2, "CamaleonSkin_002"), Stats(Restart()));
+        Assert.Equal((5, 7), (db.GetUserCoins(), db.GetUserHighScore()));
+        db.UpdateCoins(1);
+        Assert.Equal((6, 7, 2, "CamaleonSkin_002"), Stats(Restart()));
     }
 
     [Fact]

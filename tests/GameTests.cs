@@ -52,6 +52,11 @@ public class GameTests : Play
         Assert.Equal(-0.7f, PlayerObject.transform.localScale.x);
         player.SetVelocityZero();
         Assert.Equal(0.01f, Body.velocity.x);
+
+        // The same tilt gives the same speed at 30 fps.
+        Application.targetFrameRate = 30;
+        Run("tilt 0.3", "frames 1");
+        Assert.Equal(5, Body.velocity.x, 2);
     }
 
     [Fact]
@@ -313,7 +318,8 @@ public class GameTests : Play
         Run("frames 730", "touch Player Coin(Clone)");
         Get<Player>("Player").ChangeSpriteRed();
         Climb(10, 10);
-        Run("touch Player KillBox", "frames 1", "click Retry", "frames 1");
+        // A fruit tapped as the run restarts is cleared with the others, and the tongue stays idle.
+        Run("touch Player KillBox", "frames 1", "click Retry", "tap FruitRed(Clone)", "frames 1");
         Assert.Equal("Verde", PlayerObject.tag);
         Assert.Equal(Color.green, Get<SpriteRenderer>("Player").color);
         Assert.Equal(0, Score.scoreCount);
@@ -325,7 +331,9 @@ public class GameTests : Play
         Assert.Equal(start.y, PlayerObject.transform.position.y, 0);
         Assert.Equal(0, Find("Main Camera").transform.position.y);
         Assert.Null(Find("DeathPanel"));
-        Run("frames 30");
+        Run("frames 1");
+        Assert.Equal(PlayerTongue.StatusTongue.Idle, Tongue.Status);
+        Run("frames 29");
         Assert.Equal(3, Object.FindObjectsOfType<PickUpFruit>().Length);
     }
 
