@@ -71,6 +71,8 @@ public class GameTests : Play
         GameObject lowest = first[0];
 
         Climb(60, 120);
+        // The camera, and the destruction point with it, moves after the leaves' Update.
+        Run("frames 1");
         float destruction = Find("PlatformDestructionPoint").transform.position.y;
         Assert.False(lowest.activeSelf && lowest.transform.position.y < destruction);
         Assert.DoesNotContain(FindObjectsByY(), l => l.transform.position.y < destruction);
