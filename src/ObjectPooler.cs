@@ -17,7 +17,7 @@ public class ObjectPooler : MonoBehaviour
         pooledObjects = new List<GameObject>();
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.SetActive(false);
             pooledObjects.Add(obj);
             // Only these prewarmed copies are registered with the difficulty manager. Copies
@@ -40,7 +40,7 @@ public class ObjectPooler : MonoBehaviour
             }
         }
 
-        GameObject obj = (GameObject)Instantiate(pooledObject);
+        GameObject obj = Instantiate(pooledObject);
         obj.SetActive(false);
         pooledObjects.Add(obj);
         return obj;

@@ -37,7 +37,7 @@ public class StoreUI : MonoBehaviour {
         int userCoins = this.dataBaseRW.GetComponent<DataBaseController>().GetUserCoins();
         foreach(Skins temp in skins){
             
-            GameObject item =  Instantiate(storeItemPrefab) as GameObject;
+            GameObject item =  Instantiate(storeItemPrefab);
             // AddChild reparents the item into the snap content. The toggle group lookup below
             // reads the new parent, so it must come after this call.
             HSS.AddChild(item);
