@@ -72,28 +72,28 @@ public class ModelDB
     {
         string command = "UPDATE UserStats SET coins = ? WHERE userId = 1;";
         object[] parameters = new object[] { newCoins };
-        int stchange = _connection.ExecuteQuery(command, parameters);
+        int stchange = _connection.Execute(command, parameters);
     }
 
     public void UpdateHighScore(int newScore)
     {
         string command = "UPDATE userStats SET highScore = ? WHERE userId = 1;";
         object[] parameters = new object[] { newScore };
-        int stchange = _connection.ExecuteQuery(command, parameters);
+        int stchange = _connection.Execute(command, parameters);
     }
 
     public void BuySkin(int skinId)
     {
         string command = "UPDATE Skins SET block = 0 WHERE skinId = ? ;";
         object[] parameters = new object[] { skinId };
-        int stchange = _connection.ExecuteQuery(command, parameters);
+        int stchange = _connection.Execute(command, parameters);
     }
 
     public void ChangeSkin(int skinId)
     {
         string command = "UPDATE userStats SET skinId = ? WHERE userId = 1;";
         object[] parameters = new object[] { skinId };
-        int stchange = _connection.ExecuteQuery(command, parameters);
+        int stchange = _connection.Execute(command, parameters);
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ public class ModelDB
     {
         string command = "UPDATE UserStats SET coins = ? , highScore = ? WHERE userId = 1;";
         object[] parameters = new object[] { coins, score };
-        int stchange = _connection.ExecuteQuery(command, parameters);
+        int stchange = _connection.Execute(command, parameters);
     }
 
     #endregion

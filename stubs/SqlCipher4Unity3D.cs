@@ -41,7 +41,7 @@ namespace SqlCipher4Unity3D
         }
 
         /// <summary>Runs sql with positional ? arguments; returns the number of rows changed.</summary>
-        public int ExecuteQuery(string sql, params object[] args)
+        public int Execute(string sql, params object[] args)
         {
             return _db.Execute(sql, args);
         }
