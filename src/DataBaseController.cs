@@ -107,8 +107,7 @@ public class DataBaseController : MonoBehaviour
 
     public IEnumerable<Skins> GetAllSkins()
     {
-        IEnumerable<Skins> skinDataBase = modelDataBase.GetAllSkins();
-        return skinDataBase;
+        return modelDataBase.GetAllSkins();
     }
 
     public bool BuySkin(int skinIdToBuy)

@@ -35,7 +35,7 @@ public class DetectCollition : MonoBehaviour
             GameObject scoreObject = GameObject.Find("ScoreManager");
             scoreObject.GetComponent<ScoreManager>().CollitionMoney();
             // The particle spawns at the coin's position before the coin is removed.
-            GameObject moneyParticle = Instantiate(coinParticlePrefab, transform.position, Quaternion.identity);
+            Instantiate(coinParticlePrefab, transform.position, Quaternion.identity);
             // Destroy is deferred to the end of the frame, so the sound call below still runs.
             Destroy(gameObject);
             thePlayer.contentSound.Play(2);

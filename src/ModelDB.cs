@@ -36,9 +36,8 @@ public class ModelDB
             Debug.Log("Database written");
         }
 
-        var dbPath = filepath;
-        _connection = new SQLiteConnection(dbPath, "DATABASE_KEY_PLACEHOLDER", false);
-        Debug.Log("Final PATH: " + dbPath);
+        _connection = new SQLiteConnection(filepath, "DATABASE_KEY_PLACEHOLDER", false);
+        Debug.Log("Final PATH: " + filepath);
 
     }
 
@@ -72,28 +71,28 @@ public class ModelDB
     {
         string command = "UPDATE UserStats SET coins = ? WHERE userId = 1;";
         object[] parameters = new object[] { newCoins };
-        int stchange = _connection.Execute(command, parameters);
+        _connection.Execute(command, parameters);
     }
 
     public void UpdateHighScore(int newScore)
     {
         string command = "UPDATE userStats SET highScore = ? WHERE userId = 1;";
         object[] parameters = new object[] { newScore };
-        int stchange = _connection.Execute(command, parameters);
+        _connection.Execute(command, parameters);
     }
 
     public void BuySkin(int skinId)
     {
         string command = "UPDATE Skins SET block = 0 WHERE skinId = ? ;";
         object[] parameters = new object[] { skinId };
-        int stchange = _connection.Execute(command, parameters);
+        _connection.Execute(command, parameters);
     }
 
     public void ChangeSkin(int skinId)
     {
         string command = "UPDATE userStats SET skinId = ? WHERE userId = 1;";
         object[] parameters = new object[] { skinId };
-        int stchange = _connection.Execute(command, parameters);
+        _connection.Execute(command, parameters);
     }
 
     /// <summary>
@@ -103,7 +102,7 @@ public class ModelDB
     {
         string command = "UPDATE UserStats SET coins = ? , highScore = ? WHERE userId = 1;";
         object[] parameters = new object[] { coins, score };
-        int stchange = _connection.Execute(command, parameters);
+        _connection.Execute(command, parameters);
     }
 
     #endregion

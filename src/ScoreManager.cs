@@ -34,8 +34,7 @@ public class ScoreManager : MonoBehaviour {
 		if(PlayerPrefs.HasKey("HighScore")) 
 		{
 			highScoreCount = PlayerPrefs.GetFloat("HighScore");
-			int prueba = (int)highScoreCount;
-			DataBaseController.Instance.UpdateHighScore(prueba);
+			DataBaseController.Instance.UpdateHighScore((int)highScoreCount);
 		}
 		Audio = GetComponent<AudioSource>();
 		moneyBeforeGameplay = DataBaseController.Instance.GetUserCoins();
