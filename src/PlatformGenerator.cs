@@ -27,7 +27,7 @@ public class PlatformGenerator : MonoBehaviour
     public Transform maxHeightPoint;
     private float maxHeight;
     public float maxHeightChange;
-    private float heightChange;
+    private float platformX;
 
 
     // Start is called before the first frame update
@@ -55,43 +55,43 @@ public class PlatformGenerator : MonoBehaviour
         {
             distanceBetween = Random.Range(distanceBetweenMin, distanceBetweenMax);
 
-            // heightChange is written to x, so each pool has a fixed column: pool 1 at -3, 2 at 3,
+            // Each pool has a fixed column for platformX: pool 1 at -3, 2 at 3,
             // 3 at 2.5, 4 and 5 at -2.5, 0 at 3.
             if(platformSelector == 0)
             {
                 platformSelector = 1;
-                heightChange = -3f;
+                platformX = -3f;
             }
             else if (platformSelector == 1)
             {
                 platformSelector = 2;
-                heightChange = 3f;
+                platformX = 3f;
             }
             else if (platformSelector == 2)
             {
                 platformSelector = 3;
-                heightChange = 2.5f;
+                platformX = 2.5f;
             }
             else if (platformSelector == 3)
             {
                 platformSelector = 4;
-                heightChange = -2.5f;
+                platformX = -2.5f;
             }
             else if (platformSelector == 4)
             {
                 platformSelector = 5;
-                heightChange = -2.5f;
+                platformX = -2.5f;
             }
             else
             {
                 platformSelector = 0;
-                heightChange = 3f;
+                platformX = 3f;
             }
 
             // Moves up by half the new platform's width plus the random gap, places the platform,
             // then moves up another half width. Example: width 2 and gap 1.5 put the centre 2.5
             // higher, and the generator ends 1 above it.
-            transform.position = new Vector3(heightChange, transform.position.y + (platformWidths[platformSelector] / 2) + distanceBetween, transform.position.z);
+            transform.position = new Vector3(platformX, transform.position.y + (platformWidths[platformSelector] / 2) + distanceBetween, transform.position.z);
             
 
              GameObject newPlatform = theObjectPools[platformSelector].GetPooledObject();

@@ -10,7 +10,7 @@ public class ScrollBackground : MonoBehaviour
     private int leftIndex;
     private int rightIndex;
     private float lastCameraY;
-    private float viezZone = 10f;
+    private float viewZone = 10f;
     private Vector3[] PosChild;
     public bool IsWork = false;
     // Start is called before the first frame update
@@ -53,9 +53,9 @@ public class ScrollBackground : MonoBehaviour
             transform.position += Vector3.up * (deltaY * paralaxSpeed);
             lastCameraY = cameraTransform.position.y;
 
-            // Wraps a layer once the camera gets within viezZone (10) units of the top layer's y,
+            // Wraps a layer once the camera gets within viewZone (10) units of the top layer's y,
             // so the camera never sees past the last tile.
-            if (cameraTransform.position.y > (layers[rightIndex].transform.position.y - viezZone))
+            if (cameraTransform.position.y > (layers[rightIndex].transform.position.y - viewZone))
             {
                 ScrollUp();
             }

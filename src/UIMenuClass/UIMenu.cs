@@ -153,10 +153,9 @@ namespace UIMenuClass
 		{
 			if(PlayerPrefs.HasKey("Audio"))
 			{
-				// Despite its name this holds the FX setting from the "Audio" key.
-				int Music = PlayerPrefs.GetInt("Audio");
+				int audio = PlayerPrefs.GetInt("Audio");
 
-				if(Music == 1)
+				if(audio == 1)
 				{
 					// Desactivar audio
 					PlayerPrefs.SetInt("Audio", 0);
