@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Vector3 = UnityEngine.Vector3;
 
 public class GameManager : MonoBehaviour
 {
